@@ -1,4 +1,3 @@
-using Common.ViewModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Data;
