@@ -94,9 +94,9 @@ namespace Common.Theme
                     XmlNodeList nodes = root.SelectNodes("/Garnora.Theme/*");
                     foreach (XmlNode resource in nodes)
                     {
-                        // This type attribute is read outside any try block, so a child without it
-                        // throws out of LoadTheme.
-                        if (resource.Attributes["type"].Value.Equals("Image"))
+                        // A child without a type attribute goes on to AddData, which logs and
+                        // skips it.
+                        if ("Image".Equals(resource.Attributes["type"]?.Value))
                         {
                             // Image entries hold the path of another file inside the same archive;
                             // a path with no matching entry is skipped without logging.
