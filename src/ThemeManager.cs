@@ -13,7 +13,7 @@ namespace Common.Theme
 {
     public static class ThemeManager
     {
-        private const string def = "theme.xml";
+        private const string themeFileName = "theme.xml";
         private static Dictionary<string, object> data = null;
 
         #region GETTING RESOURCES
@@ -83,7 +83,7 @@ namespace Common.Theme
                 {
                     // The manifest must sit at the archive root under exactly this name; a match
                     // is case-sensitive.
-                    ZipArchiveEntry file = zip.Entries.FirstOrDefault(x => x.FullName.Equals(def));
+                    ZipArchiveEntry file = zip.Entries.FirstOrDefault(x => x.FullName.Equals(themeFileName));
                     Stream xmlstream = file.Open();
 
                     XmlDocument doc = new XmlDocument();
