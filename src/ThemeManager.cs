@@ -52,17 +52,14 @@ namespace Common.Theme
                 string strtype = ResourceNode.Attributes["type"].Value;
                 if (strtype == "Brush")
                 {
-                    string inner = ResourceNode.InnerText;
-                    BrushConverter converter = new System.Windows.Media.BrushConverter();
-                    Brush brush = (Brush)converter.ConvertFromString(inner);
+                    BrushConverter converter = new BrushConverter();
                     // Indexer assignment means a later entry with the same id replaces an earlier
                     // one.
-                    data[strid] = brush;
+                    data[strid] = converter.ConvertFromString(ResourceNode.InnerText);
                 }
                 else if (strtype == "String")
                 {
-                    string value = ResourceNode.InnerText;
-                    data[strid] = value;
+                    data[strid] = ResourceNode.InnerText;
                 }
             }
             catch (Exception)
@@ -75,7 +72,7 @@ namespace Common.Theme
         {
             // A fresh table replaces the previous theme, so keys from an earlier load do not
             // survive.
-            data = new System.Collections.Generic.Dictionary<string, object>();
+            data = new Dictionary<string, object>();
             using (FileStream zipToOpen = File.OpenRead(Filename))
             {
 
